@@ -256,7 +256,7 @@ public static class Scenes
 			GameObject button = Button(dir < 0 ? "Up" : "Down", null, 6, -3 * dir, -10, dir < 0 ? "Up" : "Down");
 			MoveObjectOnButton scroll = button.AddComponent<MoveObjectOnButton>();
 			scroll.moveObject = board.transform;
-			scroll.movement = new Vector3(0, 0.5f * dir, 0);
+			scroll.movement = new Vector3(0, 2 * dir, 0);
 			scroll.upperLimit = -12;
 			scroll.lowerLimit = -5;
 			if (dir < 0) populate.btnUp = button.transform;
