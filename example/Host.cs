@@ -15,47 +15,55 @@ public static class Host
 		while (!Engine.quit && (line = Console.ReadLine()) != null) Run(line);
 	}
 
-	/// <summary>Registers the scenes and plays the first.</summary>
+	static bool registered;
+
+	/// <summary>Registers the scenes once and plays the first.</summary>
 	public static void Start()
 	{
-		if (Engine.loaded == null) Scenes.Register();
+		if (!registered) Scenes.Register();
+		registered = true;
 		Engine.loaded = name => Console.WriteLine("Loaded " + name);
 		Engine.quit = false;
 		Engine.Play("Opening");
 	}
 
+	/// <summary>Carries out one command and prints what it did.</summary>
 	public static void Run(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0) return;
-		float seconds = 0;
-		bool numbers = w.Skip(1).All(a => float.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds));
+		float seconds, x;
+		bool timed = float.TryParse(w[w.Length - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
 		Vector3 pointer = Input.mousePosition;
 		if (w[0] == "scene" && w.Length == 2) {
 			Engine.Play(w[1]);
 			Frames(0.02f, pointer, false);
+			return;
 		}
-		else if (w[0] == "wait" && w.Length == 2 && numbers) Frames(seconds, pointer, false);
-		else if (w[0] == "steer" && w.Length == 3 && numbers) Frames(seconds, new Vector3(float.Parse(w[1], CultureInfo.InvariantCulture), Screen.height / 2, 0), true);
+		if (w[0] == "show" && w.Length == 1) {
+			Show();
+			return;
+		}
+		if (w[0] == "wait" && w.Length == 2 && timed) Frames(seconds, pointer, false);
+		else if (w[0] == "steer" && w.Length == 3 && timed && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x))
+			Frames(seconds, new Vector3(x, Screen.height / 2, 0), true);
 		else if (w[0] == "key" && w.Length == 2 && w[1] == "escape") {
 			Input.Set(pointer, false, true);
 			Frames(0.02f, pointer, false);
 		}
-		else if ((w[0] == "click" && w.Length == 2) || (w[0] == "hold" && w.Length == 3 && float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))) {
+		else if ((w[0] == "click" && w.Length == 2) || (w[0] == "hold" && w.Length == 3 && timed)) {
 			GameObject target = Find(w[1]);
 			if (target == null || Camera.main == null) {
 				Console.WriteLine("No active object " + w[1] + " in view");
 				return;
 			}
-			pointer = Camera.main.WorldToScreenPoint(target.transform.position);
-			Frames(w[0] == "click" ? 0.02f : seconds, pointer, true);
+			Frames(w[0] == "click" ? 0.02f : seconds, Camera.main.WorldToScreenPoint(target.transform.position), true);
 		}
-		else if (w[0] == "show" && w.Length == 1) Show();
 		else {
 			Console.WriteLine("Unknown command: " + line + " (scene NAME, wait S, click NAME, hold NAME S, steer X S, key escape, show)");
 			return;
 		}
-		if (w[0] != "show" && w[0] != "scene") Console.WriteLine("Done: " + line.Trim());
+		Console.WriteLine("Done: " + line.Trim());
 	}
 
 	/// <summary>Runs frames for the seconds given with the pointer there, the button held or not; the

@@ -50,7 +50,7 @@ public static class Scenes
 
 	static GameObject Button(string name, Transform parent, float x, float y, float z, string text)
 	{
-		return Label(Look(Box(name, parent, x, y, z, new Vector3(2, 1, 0.2f), false), "Blank"), text);
+		return Label(Look(Box(name, parent, x, y, z, new Vector3(2, 1, 2), false), "Blank"), text);
 	}
 
 	static OnClickGoScene GoScene(GameObject button, string scene)
@@ -179,7 +179,7 @@ public static class Scenes
 		for (int i = 0; i < gates.Length; i++) {
 			GameObject pylon = Make("Pylon" + (i + 1), pylons.transform, gates[i].x, gates[i].y, gates[i].z);
 			Label(Make("Count", pylon.transform, 0, 40, 0), "").AddComponent<PylonCount>().pylonGroup = pylons.transform;
-			Box("Gate", pylon.transform, 0, 0, 0, new Vector3(60, 60, 4), true);
+			Box("GateTrigger", pylon.transform, 0, 0, 0, new Vector3(60, 60, 4), true);
 			for (int side = -1; side <= 1; side += 2)
 				Box("Pole", poles, gates[i].x + 37 * side, 20, gates[i].z, new Vector3(4, 60, 4), true).AddComponent<PylonWingCollision>().playerCollider = collider;
 		}
