@@ -83,7 +83,7 @@ public static class Host
 	/// <summary>The first active object with that name, or whose path ends with it, as in Plane/GO.</summary>
 	public static GameObject Find(string path)
 	{
-		return Engine.Active().FirstOrDefault(g => Path(g.transform) == path || Path(g.transform).EndsWith("/" + path));
+		return Engine.Active().FirstOrDefault(g => ("/" + Path(g.transform)).EndsWith("/" + path));
 	}
 
 	static void Show()

@@ -121,7 +121,7 @@ public static class Scenes
 			option.setsCategory = true;
 			options[i].transform.localScale = option.scaleSmall;
 			options[i].AddComponent<SelectedButton>().category = value;
-			pan.target = pan.target ?? camPos.transform;
+			if (value == 200) pan.target = camPos.transform;
 		}
 		options[0].GetComponent<OnClickChangeVar>().otherOption = options[1].transform;
 		options[1].GetComponent<OnClickChangeVar>().otherOption = options[0].transform;
