@@ -58,7 +58,7 @@ public class CameraLerpFollow : MonoBehaviour {
 			// lerp each step.
 			cam.transform.position += player.rigidbody.velocity*lookForwardMagnitude;
 			cam.transform.LookAt( 
-				Vector3.Lerp(cam.transform.forward,
+				Vector3.Lerp(cam.transform.position + cam.transform.forward,
 				player.position + player.rigidbody.velocity*lookForwardMagnitude, 0.2f*Time.deltaTime)
 			);
 		}

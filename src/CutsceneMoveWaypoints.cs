@@ -122,7 +122,7 @@ public class CutsceneMoveWaypoints : MonoBehaviour {
 					if (rotateFollowTransformRotate)
 					{
 						if (rotateFollowTransformRotate)
-							if (!(Mathf.Abs(animatedCharacter.rotation.eulerAngles.y - waypoints[currentWaypoint].rotation.eulerAngles.y) > 0.001f))
+							if (Mathf.Abs(animatedCharacter.rotation.eulerAngles.y - waypoints[currentWaypoint].rotation.eulerAngles.y) > 0.001f)
 								return;
 						
 					}

@@ -70,7 +70,7 @@ public class Movement : MonoBehaviour {
 			{
 				// After the session the plane glides at a quarter speed while the chase camera
 				// damping drops to 0.01.
-				transform.Rotate(Vector3.right * (-40.0f - transform.rotation.x) * 0.01f);
+				transform.Rotate(Vector3.right * Mathf.DeltaAngle(transform.eulerAngles.x, -40.0f) * 0.01f);
 				cam.GetComponent<SmootherFollow>().heightDamping = 0.01f;
 				cam.GetComponent<SmootherFollow>().rotationDamping = 0.01f;
 				roll = 0f;

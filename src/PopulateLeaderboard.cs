@@ -18,11 +18,13 @@ public class PopulateLeaderboard : MonoBehaviour {
 	}
 
 	public void Reset(int category) {
-		// Removes rows built by an earlier Reset. The template itself is kept, since its name has
-		// no "Clone".
+		// Removes rows built by an earlier Reset, and gives back the scroll range each one added.
+		// The template itself is kept, since its name has no "Clone".
 		foreach (Transform member in transform) {
 			if(member.name.Contains("Clone")) {
 				Destroy(member.gameObject);
+				btnUp.GetComponent<MoveObjectOnButton>().upperLimit += 1.8f;
+				btnDown.GetComponent<MoveObjectOnButton>().upperLimit += 1.8f;
 			}
 		}
 		playerNamePosition = cam1.position;

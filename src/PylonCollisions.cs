@@ -10,8 +10,8 @@ public class PylonCollisions : MonoBehaviour
     {
         if (other.transform.parent)
         {
-            // An exact match, so "Pylon10" goes to the branch below. Pylon1 is always accepted and
-            // restarts the gate count.
+            // An exact match, so "Pylon10" goes to the branch below. Pylon1 always hands over
+            // control; the counters move on only when SetGate takes it as the next gate.
             if (other.transform.parent.name.Equals("Pylon1"))
             {
                 if (!transform.parent.GetComponent<Movement>().controllable)
@@ -22,11 +22,13 @@ public class PylonCollisions : MonoBehaviour
 					transform.parent.FindChild("GO").GetComponent<FlashText>().Flash(1.0f);
                 }
                 transform.parent.GetComponent<RaceControl>().SetGate(int.Parse(other.transform.parent.name.Remove(0, 5)));
-				other.transform.parent.FindChild("Count").gameObject.SetActive(false);
-				// Child index N is the gate after PylonN, given the children are ordered Pylon1,
-				// Pylon2, and so on. This branch needs at least two gates.
-				other.transform.parent.parent.GetChild((int.Parse(other.transform.parent.name.Remove(0, 5))))
-					.FindChild("Count").gameObject.SetActive(true);
+				if (transform.parent.GetComponent<RaceControl>().currentGate == 1) {
+					other.transform.parent.FindChild("Count").gameObject.SetActive(false);
+					// Child index N is the gate after PylonN, given the children are ordered Pylon1,
+					// Pylon2, and so on. This branch needs at least two gates.
+					other.transform.parent.parent.GetChild((int.Parse(other.transform.parent.name.Remove(0, 5))))
+						.FindChild("Count").gameObject.SetActive(true);
+				}
             }
 			else if(other.transform.parent.name.Contains("Pylon") ) {
 				// Only the next gate in order counts, so skipped or repeated gates are ignored.

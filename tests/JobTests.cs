@@ -229,6 +229,13 @@ public class JobTests : Play
 		float plane = At("Plane").position.y, cam = Camera.main.transform.position.y;
 		Run("wait 2");
 		Assert.True(At("Plane").position.y - plane > 4 * (Camera.main.transform.position.y - cam));
+		Assert.InRange(At("Plane").forward.y, 0.3f, 0.65f);
+
+		Run("scene race_sydney");
+		Find("Plane").AddComponent<Rigidbody>();
+		Find("FollowCamera").GetComponent<CameraLerpFollow>().lookForwardMagnitude = 1;
+		Run("wait 6");
+		Assert.True(Find("FollowCamera").transform.forward.z > 0.5f);
 
 		Run("scene Intro", "wait 1");
 		float bob = Camera.main.transform.position.y;
@@ -248,5 +255,12 @@ public class JobTests : Play
 		Assert.NotEqual(start, At("Guide").position);
 		Assert.Equal(At("Waypoint2").position, At("Guide").position);
 		Assert.Contains("this waypoint: 1, next: 2/2", output.ToString());
+
+		Settings.hasDoneTutorial = false;
+		Run("scene Tutorial");
+		Find("CutsceneZone").GetComponent<CutsceneMoveWaypoints>().rotateFollowTransformRotate = true;
+		Run("wait 8.5");
+		Assert.Equal(At("Waypoint2").position, At("Guide").position);
+		Assert.Equal(2, output.ToString().Split("next: 2/2").Length - 1);
 	}
 }

@@ -81,7 +81,7 @@ namespace UnityEngine
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
 
-		/// <summary>Each angle in [0, 360).</summary>
+		/// <summary>Each angle in [0, 360), but an angle just under 0 stays negative rather than round to 360.</summary>
 		public Vector3 eulerAngles {
 			get {
 				float ax = Mathf.Asin(Math.Clamp(2 * (w * x - y * z), -1f, 1f));
@@ -91,7 +91,7 @@ namespace UnityEngine
 			}
 		}
 
-		static float Degrees(float radians) { float d = radians * Mathf.Rad2Deg % 360; return d < 0 ? d + 360 : d; }
+		static float Degrees(float radians) { float d = radians * Mathf.Rad2Deg % 360; return d < -0.0001f ? d + 360 : d; }
 
 		/// <summary>Faces along forward with no roll.</summary>
 		public static Quaternion LookRotation(Vector3 forward)
@@ -136,12 +136,11 @@ namespace UnityEngine
 		public static float Clamp01(float f) { return Math.Clamp(f, 0f, 1f); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
+		/// <summary>From a to b the short way round, in degrees, in [-180, 180).</summary>
+		public static float DeltaAngle(float a, float b) { return ((b - a) % 360 + 540) % 360 - 180; }
+
 		/// <summary>Lerp the short way round, in degrees.</summary>
-		public static float LerpAngle(float a, float b, float t)
-		{
-			float d = ((b - a) % 360 + 540) % 360 - 180;
-			return a + d * Clamp01(t);
-		}
+		public static float LerpAngle(float a, float b, float t) { return a + DeltaAngle(a, b) * Clamp01(t); }
 	}
 
 	public struct Color
