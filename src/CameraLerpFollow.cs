@@ -41,14 +41,14 @@ public class CameraLerpFollow : MonoBehaviour {
 				Vector3 camPos = cam.transform.position;
 				// Aims at a point straight ahead of the camera at the player's height, so only the
 				// pitch tracks the player.
-				Quaternion relative2 = Quaternion.LookRotation( new Vector3(camPos.x, player.position.y,
+				Quaternion lookRotation = Quaternion.LookRotation( new Vector3(camPos.x, player.position.y,
 					cam.transform.position.z + offset) - cam.transform.position);
-				cam.transform.rotation = Quaternion.Slerp( cam.transform.rotation, relative2, Time.deltaTime * rotationLerp );
+				cam.transform.rotation = Quaternion.Slerp( cam.transform.rotation, lookRotation, Time.deltaTime * rotationLerp );
 			} else {
 				Vector3 playerPos = player.position;
-				Quaternion relative2 = Quaternion.LookRotation( new Vector3(playerPos.x, player.position.y,
+				Quaternion lookRotation = Quaternion.LookRotation( new Vector3(playerPos.x, player.position.y,
 					player.position.z + offset) - cam.transform.position);
-				cam.transform.rotation = Quaternion.Slerp( cam.transform.rotation, relative2, Time.deltaTime * rotationLerp );
+				cam.transform.rotation = Quaternion.Slerp( cam.transform.rotation, lookRotation, Time.deltaTime * rotationLerp );
 			}
 		}
 		

@@ -167,8 +167,8 @@ public static class LeaderboardTimes {
 		int minutes = Mathf.FloorToInt (time / 60.0f);
 		int seconds = Mathf.FloorToInt (time - (minutes * 60));
 		// Truncates rather than rounds, so 75.39 still shows tenths 3.
-		float milliseconds = (((int)((time-(int)time) * 10))%10);
-		return string.Format("{0:0}:{1:00}.{2:0}",minutes,seconds,milliseconds);
+		float tenths = (((int)((time-(int)time) * 10))%10);
+		return string.Format("{0:0}:{1:00}.{2:0}",minutes,seconds,tenths);
 	}
 
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 public class LoadNewSceneOnTop : MonoBehaviour {
 
 	public float length = 3.0f;
-	private float fl;
+	private float startLength;
 	private bool fin;
 	private float fullVolume;
 
@@ -14,7 +14,7 @@ public class LoadNewSceneOnTop : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		fullVolume = GetComponent<AudioSource>().volume;
-		fl = length;
+		startLength = length;
 	}
 	
 	// Update is called once per frame
@@ -23,7 +23,7 @@ public class LoadNewSceneOnTop : MonoBehaviour {
 			length -= Time.deltaTime;
 			// Volume rises linearly. With length 3, after 1.5 seconds it is half of the full
 			// volume.
-			GetComponent<AudioSource>().volume = (1 - length / fl) * fullVolume;
+			GetComponent<AudioSource>().volume = (1 - length / startLength) * fullVolume;
 			}
 		else {
 			if (!fin) {

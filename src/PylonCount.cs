@@ -8,8 +8,8 @@ public class PylonCount : MonoBehaviour {
 	void Start () {
 		// Displays "N/total", for example "3/8". It starts hidden, and PylonCollisions shows it
 		// when that gate is next.
-		string nme = transform.parent.name.Remove (0, 5);
-		GetComponent<TextMesh>().text = nme + "/" + pylonGroup.childCount;
+		string gateNumber = transform.parent.name.Remove (0, 5);
+		GetComponent<TextMesh>().text = gateNumber + "/" + pylonGroup.childCount;
 		gameObject.SetActive (false);
 	}
 }
