@@ -30,23 +30,21 @@ public class CameraLerpFollow : MonoBehaviour {
 		
 		if (cam.isOrthoGraphic)
 		{
-			offset = offsetMagnitude*1;
+			offset = offsetMagnitude;
 			cam.transform.LookAt( new Vector3(cam.transform.position.x, player.position.y,
 				cam.transform.position.z - offset));
 		} else {
 			
-			offset = offsetMagnitude*1;
+			offset = offsetMagnitude;
 			if (snapCamera)
 			{
-				Vector3 camPos = cam.transform.position;
 				// Aims at a point straight ahead of the camera at the player's height, so only the
 				// pitch tracks the player.
-				Quaternion lookRotation = Quaternion.LookRotation( new Vector3(camPos.x, player.position.y,
+				Quaternion lookRotation = Quaternion.LookRotation( new Vector3(cam.transform.position.x, player.position.y,
 					cam.transform.position.z + offset) - cam.transform.position);
 				cam.transform.rotation = Quaternion.Slerp( cam.transform.rotation, lookRotation, Time.deltaTime * rotationLerp );
 			} else {
-				Vector3 playerPos = player.position;
-				Quaternion lookRotation = Quaternion.LookRotation( new Vector3(playerPos.x, player.position.y,
+				Quaternion lookRotation = Quaternion.LookRotation( new Vector3(player.position.x, player.position.y,
 					player.position.z + offset) - cam.transform.position);
 				cam.transform.rotation = Quaternion.Slerp( cam.transform.rotation, lookRotation, Time.deltaTime * rotationLerp );
 			}

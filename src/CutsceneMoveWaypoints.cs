@@ -121,9 +121,8 @@ public class CutsceneMoveWaypoints : MonoBehaviour {
 				} else {
 					if (rotateFollowTransformRotate)
 					{
-						if (rotateFollowTransformRotate)
-							if (Mathf.Abs(animatedCharacter.rotation.eulerAngles.y - waypoints[currentWaypoint].rotation.eulerAngles.y) > 0.001f)
-								return;
+						if (Mathf.Abs(animatedCharacter.rotation.eulerAngles.y - waypoints[currentWaypoint].rotation.eulerAngles.y) > 0.001f)
+							return;
 						
 					}
 					// waitingTimes must have an entry for each waypoint, indexed in the same
